@@ -1,0 +1,29 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts a scene of play/ with fresh settings, and runs commands as a user types them.</summary>
+static class Game
+{
+    public static void Begin(string scene, params (string key, int value)[] prefs)
+    {
+        Scenes.Register();
+        PlayerPrefs.DeleteAll();
+        foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
+        Time.timeScale = 1;
+        Host.errors.Clear();
+        Host.LoadScene(scene);
+    }
+
+    public static void Do(string command) { Program.Execute(command.Split(' ')); }
+
+    public static GameObject Find(string name)
+    {
+        foreach (GameObject go in Object.FindObjectsOfType(typeof(GameObject), true))
+            if (go.name == name) return go;
+        return null;
+    }
+
+    public static void NoErrors() { Assert.Empty(Host.errors); }
+}
