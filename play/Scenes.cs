@@ -190,8 +190,9 @@ public static class Scenes
 		Make ("DieEffect", 0, 3).AddComponent<DieEffect> ();
 		Make ("Hint", 0, 2).AddComponent<ActiveGameObject> ();
 
-		GameObject ground = Make ("Ground", 2480, -4, layer: "Ground");
-		ground.AddComponent<BoxCollider2D> ().size = new Vector2 (5000, 1);
+		GameObject ground = Make ("Ground", 2480, -8.5f, layer: "Ground");
+		ground.AddComponent<BoxCollider2D> ().size = new Vector2 (5000, 10);
+		Make ("Wall", 150, -2.5f, layer: "Ground").AddComponent<BoxCollider2D> ().size = new Vector2 (1, 1);
 
 		GameObject loading = Label ("Loadingscreen", "Loading...", null, false).gameObject;
 		GameObject hideAfterDie = Make ("HideAfterDie");
@@ -207,7 +208,8 @@ public static class Scenes
 		body.AddComponent<SpriteRenderer> ();
 		body.AddComponent<DeadScipt> ().speed = 1;
 		ScoreManager score = Make ("ScoreManager").AddComponent<ScoreManager> ();
-		score.ChangeMapEff = Make ("ChangeMapEff", active: false);
+		score.ChangeMapEff = Make ("ChangeMapEff", 0, 0, cam, false);
+		score.ChangeMapEff.AddComponent<SpriteRenderer> ();
 		score.newRecode = Label ("NewRecord", "New record!", deadPanel, false).gameObject;
 		score.obj = score.ChangeMapEff;
 
@@ -219,6 +221,7 @@ public static class Scenes
 		game.fireBtn = Press ("FireBtn", hideAfterDie).gameObject;
 		game.hideAfterDie = hideAfterDie;
 		game.transparentPanel = Press ("TransparentPanel", null, false).gameObject;
+		Label ("Paused", "Tap to go on", game.transparentPanel);
 		game.liveHeart1 = Picture ("Heart1", hideAfterDie).gameObject;
 		game.liveHeart2 = Picture ("Heart2", hideAfterDie).gameObject;
 		game.liveHeart3 = Picture ("Heart3", hideAfterDie).gameObject;

@@ -64,7 +64,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        const float Gravity = 9.81f, Touch = 0.02f;
+        const float Gravity = 9.81f, Touch = 0.02f, Skin = 1e-4f;
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         static List<Collider2D> Colliders()
@@ -112,17 +112,14 @@ namespace UnityEngine
         /// <summary>Moves bodies, pushes dynamic ones out of solid boxes, then sends the messages.</summary>
         internal static void Step(float dt)
         {
-            var bodies = Host.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null && b.simulated).ToList();
-            foreach (Rigidbody2D body in bodies)
+            List<Collider2D> all = Colliders();
+            var walls = all.Where(c => !c.isTrigger && !Dynamic(c.attachedBody)).ToList();
+            foreach (Rigidbody2D body in Host.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null && b.simulated).ToList())
             {
                 if (!body.isKinematic) body.velocity.y -= Gravity * body.gravityScale * dt;
-                body.transform.position += (Vector3)body.velocity * dt;
+                Move(body, new Vector3(body.velocity.x * dt, 0), all, walls);
+                Move(body, new Vector3(0, body.velocity.y * dt), all, walls);
             }
-            List<Collider2D> all = Colliders();
-            var solid = all.Where(c => !c.isTrigger).ToList();
-            foreach (Collider2D mover in solid.Where(c => Dynamic(c.attachedBody)))
-                foreach (Collider2D wall in solid.Where(c => !Dynamic(c.attachedBody)))
-                    PushOut(mover, wall);
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
@@ -136,6 +133,32 @@ namespace UnityEngine
             foreach (var pair in touching.Where(p => !now.Contains(p)).ToList())
                 if (pair.Item1.isTrigger || pair.Item2.isTrigger) Tell(pair, "OnTriggerExit2D");
             touching = now;
+        }
+
+        /// <summary>Moves along one axis; a dynamic body is pushed back out of the solid boxes it
+        /// entered and loses that part of its velocity.</summary>
+        static void Move(Rigidbody2D body, Vector3 step, List<Collider2D> all, List<Collider2D> walls)
+        {
+            body.transform.position += step;
+            if (body.isKinematic) return;
+            foreach (Collider2D mover in all.Where(c => !c.isTrigger && c.attachedBody == body))
+                foreach (Collider2D wall in walls)
+                {
+                    Bounds a = mover.bounds, b = wall.bounds;
+                    float dx = Math.Min(a.max.x, b.max.x) - Math.Max(a.min.x, b.min.x);
+                    float dy = Math.Min(a.max.y, b.max.y) - Math.Max(a.min.y, b.min.y);
+                    if (dx <= Skin || dy <= Skin) continue;
+                    if (step.x != 0)
+                    {
+                        body.transform.position += new Vector3(step.x > 0 ? -dx : dx, 0);
+                        body.velocity.x = 0;
+                    }
+                    else
+                    {
+                        body.transform.position += new Vector3(0, step.y > 0 || (step.y == 0 && a.center.y < b.center.y) ? -dy : dy);
+                        body.velocity.y = 0;
+                    }
+                }
         }
 
         static bool Overlap(Bounds a, Bounds b, float margin)
@@ -152,27 +175,6 @@ namespace UnityEngine
                         Host.Send(m, message, collision ? null : other);
         }
 
-        /// <summary>Pushes the mover out along the shorter axis; it loses that part of its velocity.</summary>
-        static void PushOut(Collider2D mover, Collider2D wall)
-        {
-            Bounds a = mover.bounds, b = wall.bounds;
-            float dx = Math.Min(a.max.x, b.max.x) - Math.Max(a.min.x, b.min.x);
-            float dy = Math.Min(a.max.y, b.max.y) - Math.Max(a.min.y, b.min.y);
-            if (dx <= 0 || dy <= 0) return;
-            Rigidbody2D body = mover.attachedBody;
-            if (dx < dy)
-            {
-                float push = a.center.x < b.center.x ? -dx : dx;
-                body.transform.position += new Vector3(push, 0);
-                if (body.velocity.x * push < 0) body.velocity.x = 0;
-            }
-            else
-            {
-                float push = a.center.y < b.center.y ? -dy : dy;
-                body.transform.position += new Vector3(0, push);
-                if (body.velocity.y * push < 0) body.velocity.y = 0;
-            }
-        }
     }
 
     public class Camera : Behaviour

@@ -25,5 +25,12 @@ static class Game
         return null;
     }
 
+    /// <summary>Moves the runner to x, and the camera with it.</summary>
+    public static void Teleport(float x)
+    {
+        Find("Player").transform.position = new Vector3(x, -3);
+        Camera.main.transform.position = new Vector3(x + 3.6f, 0, -10);
+    }
+
     public static void NoErrors() { Assert.Empty(Host.errors); }
 }
