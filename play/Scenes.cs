@@ -387,6 +387,7 @@ public static class Scenes
 		gen.enemy = new[] { zombie, Enemy<Bird> ("Bird", 2, true), Enemy<zombieMove> ("Zombie3", 3, false), Enemy<BossBird> ("BossBird", 2, true) };
 		gen.bossCharacte = Host.Prefab (Make ("Boss", tag: "enemy"));
 		gen.bossCharacte.AddComponent<ZombieIndex> ().zombieIndex = 5;
+		gen.bossCharacte.AddComponent<SpriteRenderer> ();
 		Make ("birdPos", -1, -1, gen.bossCharacte);
 		GameObject marker = Host.Prefab (Make ("GetGenPos"));
 		Body (marker, false);

@@ -69,7 +69,7 @@ namespace UnityEngine
 
         static List<Collider2D> Colliders()
         {
-            return Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider2D>())
+            return Host.objects.Where(g => g.activeInHierarchy && !Host.activating.Contains(g)).SelectMany(g => g.components.OfType<Collider2D>())
                 .Where(c => c.enabled && (c.attachedBody == null || c.attachedBody.simulated)).ToList();
         }
 
