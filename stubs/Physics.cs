@@ -128,11 +128,13 @@ namespace UnityEngine
                     if (a.gameObject == b.gameObject || a.attachedBody == b.attachedBody) continue;
                     if (Overlap(a.bounds, b.bounds, a.isTrigger || b.isTrigger ? 0 : -Touch)) now.Add((a, b));
                 }
-            foreach (var pair in now.Where(p => !touching.Contains(p)).ToList())
-                Tell(pair, pair.Item1.isTrigger || pair.Item2.isTrigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
-            foreach (var pair in touching.Where(p => !now.Contains(p)).ToList())
-                if (pair.Item1.isTrigger || pair.Item2.isTrigger) Tell(pair, "OnTriggerExit2D");
+            var entered = now.Where(p => !touching.Contains(p)).ToList();
+            var left = touching.Where(p => !now.Contains(p)).ToList();
             touching = now;
+            foreach (var pair in entered)
+                Tell(pair, pair.Item1.isTrigger || pair.Item2.isTrigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
+            foreach (var pair in left)
+                if (pair.Item1.isTrigger || pair.Item2.isTrigger) Tell(pair, "OnTriggerExit2D");
         }
 
         /// <summary>Moves along one axis; a dynamic body is pushed back out of the solid boxes it
@@ -159,6 +161,16 @@ namespace UnityEngine
                         body.velocity.y = 0;
                     }
                 }
+        }
+
+        /// <summary>A deactivated object leaves its contacts at once; the other side is told.</summary>
+        internal static void Forget(GameObject go)
+        {
+            foreach (var pair in touching.Where(p => p.Item1.gameObject == go || p.Item2.gameObject == go).ToList())
+            {
+                touching.Remove(pair);
+                if (pair.Item1.isTrigger || pair.Item2.isTrigger) Tell(pair, "OnTriggerExit2D");
+            }
         }
 
         static bool Overlap(Bounds a, Bounds b, float margin)
