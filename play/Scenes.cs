@@ -190,9 +190,9 @@ public static class Scenes
 		Make ("DieEffect", 0, 3).AddComponent<DieEffect> ();
 		Make ("Hint", 0, 2).AddComponent<ActiveGameObject> ();
 
-		GameObject ground = Make ("Ground", 2480, -8.5f, layer: "Ground");
-		ground.AddComponent<BoxCollider2D> ().size = new Vector2 (5000, 10);
-		Make ("Wall", 150, -2.5f, layer: "Ground").AddComponent<BoxCollider2D> ().size = new Vector2 (1, 1);
+		// The ground ends at x 300; a block hangs over it at x 150, a wall to a jumping runner.
+		Make ("Ground", 140, -8.5f, layer: "Ground").AddComponent<BoxCollider2D> ().size = new Vector2 (320, 10);
+		Make ("Wall", 150, -1, layer: "Ground").AddComponent<BoxCollider2D> ();
 
 		GameObject loading = Label ("Loadingscreen", "Loading...", null, false).gameObject;
 		GameObject hideAfterDie = Make ("HideAfterDie");
