@@ -78,15 +78,15 @@ public static class Program
 
 	static void State ()
 	{
-		Console.WriteLine ("scene: " + Application.loadedLevelName + ", time scale " + Time.timeScale);
+		Console.WriteLine ("scene: " + Application.loadedLevelName + ", time scale " + Time.timeScale + (Camera.main == null ? "" : ", camera " + (Vector2)Camera.main.transform.position));
 		foreach (Text text in UnityEngine.Object.FindObjectsOfType (typeof (Text)))
 			Console.WriteLine ("  " + text.name + ": " + text.text);
 		Plane[] view = Camera.main == null ? null : GeometryUtility.CalculateFrustumPlanes (Camera.main);
 		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType (typeof (GameObject))) {
 			Collider2D box = go.GetComponent<Collider2D> ();
-			bool seen = box != null ? GeometryUtility.TestPlanesAABB (view, box.bounds) : go.GetComponent<Renderer> () is Renderer look && look.isVisible;
+			bool seen = box != null ? GeometryUtility.TestPlanesAABB (view, box.bounds) : go.GetComponent<Renderer> () is Renderer shape && shape.isVisible;
 			if (view != null && seen)
-				Console.WriteLine ("  " + go.name + " " + (Vector2)go.transform.position);
+				Console.WriteLine ("  " + go.name + " " + (Vector2)go.transform.position + (go.GetComponent<SpriteRenderer> ()?.sprite is Sprite look ? " " + look.name : ""));
 		}
 		if (File.Exists ("PlayerPrefs.txt"))
 			Console.WriteLine ("  prefs: " + string.Join (" ", File.ReadAllLines ("PlayerPrefs.txt")));

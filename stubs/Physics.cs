@@ -117,8 +117,8 @@ namespace UnityEngine
             foreach (Rigidbody2D body in Host.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null && b.simulated).ToList())
             {
                 if (!body.isKinematic) body.velocity.y -= Gravity * body.gravityScale * dt;
-                Move(body, new Vector3(body.velocity.x * dt, 0), all, walls);
-                Move(body, new Vector3(0, body.velocity.y * dt), all, walls);
+                Move(body, new Vector3(body.velocity.x * dt, 0), true, all, walls);
+                Move(body, new Vector3(0, body.velocity.y * dt), false, all, walls);
             }
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Count; i++)
@@ -137,9 +137,9 @@ namespace UnityEngine
                 if (pair.Item1.isTrigger || pair.Item2.isTrigger) Tell(pair, "OnTriggerExit2D");
         }
 
-        /// <summary>Moves along one axis; a dynamic body is pushed back out of the solid boxes it
-        /// entered and loses that part of its velocity.</summary>
-        static void Move(Rigidbody2D body, Vector3 step, List<Collider2D> all, List<Collider2D> walls)
+        /// <summary>Moves along one axis; a dynamic body is pushed back to the face of each solid box
+        /// it entered and loses that part of its velocity.</summary>
+        static void Move(Rigidbody2D body, Vector3 step, bool horizontal, List<Collider2D> all, List<Collider2D> walls)
         {
             body.transform.position += step;
             if (body.isKinematic) return;
@@ -150,14 +150,16 @@ namespace UnityEngine
                     float dx = Math.Min(a.max.x, b.max.x) - Math.Max(a.min.x, b.min.x);
                     float dy = Math.Min(a.max.y, b.max.y) - Math.Max(a.min.y, b.min.y);
                     if (dx <= Skin || dy <= Skin) continue;
-                    if (step.x != 0)
+                    if (horizontal)
                     {
-                        body.transform.position += new Vector3(step.x > 0 ? -dx : dx, 0);
+                        bool right = step.x > 0 || (step.x == 0 && a.center.x < b.center.x);
+                        body.transform.position += new Vector3(right ? b.min.x - a.max.x : b.max.x - a.min.x, 0);
                         body.velocity.x = 0;
                     }
                     else
                     {
-                        body.transform.position += new Vector3(0, step.y > 0 || (step.y == 0 && a.center.y < b.center.y) ? -dy : dy);
+                        bool up = step.y > 0 || (step.y == 0 && a.center.y < b.center.y);
+                        body.transform.position += new Vector3(0, up ? b.min.y - a.max.y : b.max.y - a.min.y);
                         body.velocity.y = 0;
                     }
                 }
