@@ -40,9 +40,10 @@ public static class Scenes
 		return Make (name, 0, 0, parent, active).AddComponent<Image> ();
 	}
 
-	static Button Press (string name, GameObject parent = null, bool active = true)
+	static Button Press (string name, GameObject parent = null, bool active = true, string caption = null)
 	{
 		GameObject go = Picture (name, parent, active).gameObject;
+		if (caption != null) Label (name + "Label", caption, go);
 		return go.AddComponent<Button> ();
 	}
 
@@ -110,8 +111,8 @@ public static class Scenes
 		shop.currtenGunImg = Picture ("currentGun", canvas);
 		shop.gunprice = new[] { 100, 300, 500, 700, 900, 1100, 1300, 1500, 200 };
 		shop.gunIndex = Enumerable.Range (0, 10).ToArray ();
-		shop.buy = Press ("Buy", canvas);
-		shop.equip = Press ("Equip", canvas);
+		shop.buy = Press ("Buy", canvas, caption: "Buy");
+		shop.equip = Press ("Equip", canvas, caption: "Equip");
 		shop.buyAtMenu = shop.buy;
 		shop.equipAtMenu = shop.equip;
 		shop.curretnLife = Label ("curretnLife", "3", canvas);
@@ -164,12 +165,12 @@ public static class Scenes
 		menu.ShopCanvas = shopCanvas;
 		menu.MoreCoinCanVas = moreCoinCanvas;
 		FacebookManager facebook = Make ("FacebookManager").AddComponent<FacebookManager> ();
-		facebook.logInBtn = Press ("LogInBtn").gameObject;
-		facebook.shareBtn = Press ("ShareBtn").gameObject;
+		facebook.logInBtn = Press ("LogInBtn", caption: "Log in").gameObject;
+		facebook.shareBtn = Press ("ShareBtn", caption: "Share").gameObject;
 		Make ("LoadLevel1").AddComponent<LoadLevel1> ().Loadingscreen = loading;
 		NewGameBtn newGameBtn = Make ("NewGameBtn").AddComponent<NewGameBtn> ();
-		newGameBtn.newGame = Press ("NewGame").gameObject;
-		newGameBtn.newGame1 = Press ("NewGame1").gameObject;
+		newGameBtn.newGame = Press ("NewGame", caption: "New game").gameObject;
+		newGameBtn.newGame1 = Press ("NewGame1", caption: "Continue").gameObject;
 		Keepers ();
 	}
 
@@ -217,11 +218,10 @@ public static class Scenes
 		GameManager game = Make ("GameManager").AddComponent<GameManager> ();
 		game.obj = player;
 		game.deadCharacter = Corpse ();
-		game.jumpBtn = Press ("JumpBtn", hideAfterDie).gameObject;
-		game.fireBtn = Press ("FireBtn", hideAfterDie).gameObject;
+		game.jumpBtn = Press ("JumpBtn", hideAfterDie, caption: "Jump").gameObject;
+		game.fireBtn = Press ("FireBtn", hideAfterDie, caption: "Fire").gameObject;
 		game.hideAfterDie = hideAfterDie;
-		game.transparentPanel = Press ("TransparentPanel", null, false).gameObject;
-		Label ("Paused", "Tap to go on", game.transparentPanel);
+		game.transparentPanel = Press ("TransparentPanel", null, false, "Tap to go on").gameObject;
 		game.liveHeart1 = Picture ("Heart1", hideAfterDie).gameObject;
 		game.liveHeart2 = Picture ("Heart2", hideAfterDie).gameObject;
 		game.liveHeart3 = Picture ("Heart3", hideAfterDie).gameObject;
@@ -230,6 +230,7 @@ public static class Scenes
 		game.obj1 = shotCounter;
 		game.objCountDown = Make ("CountDown", 0, 0, hideAfterDie, false);
 		game.objCountDown.AddComponent<GunTimeSecond> ();
+		Label ("CountDownText", "countdown", game.objCountDown);
 		game.obj3 = Make ("Restore", 0, 0, hideAfterDie, false);
 		game.obj3.AddComponent<Restore> ().restore = game.obj3.AddComponent<Image> ();
 		game.gunObj = Guns (player);
@@ -240,8 +241,8 @@ public static class Scenes
 		GameObject moreCoinInGP = MoreCoinCanvas ("MoreCoinGP", shopCanvas, loading);
 		Shop (shopCanvas, loading, moreCoinInGP, moreCoinInGP);
 		game.ShopCanvas = shopCanvas;
-		game.playAtShop = Press ("PlayAtShop", shopCanvas);
-		game.playAtMoreCoin = Press ("PlayAtMoreCoin", moreCoinInGP);
+		game.playAtShop = Press ("PlayAtShop", shopCanvas, caption: "Play");
+		game.playAtMoreCoin = Press ("PlayAtMoreCoin", moreCoinInGP, caption: "Play");
 		Make ("DieShowAds").AddComponent<DieShowAds> ();
 		Make ("GoogleAdsDemo").AddComponent<GoogleAdsDemo> ();
 		Make ("LoadMenu").AddComponent<LoadMenu> ().Loadingscreen = loading;
