@@ -24,12 +24,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !Dead(o); }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject go = original as GameObject ?? ((Component)(object)original).gameObject;
-            return Instantiate(original, go.transform.position, go.transform.rotation);
-        }
-
         /// <summary>Clones the object's hierarchy with its components; references into the original
         /// hierarchy point at the clone's counterparts.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -132,7 +126,6 @@ namespace UnityEngine
         public int layer;
         public bool activeSelf { get; internal set; } = true;
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name = "GameObject")
         {
