@@ -77,7 +77,7 @@ public class MenuTests
         Material background = Game.Find("Background").GetComponent<Renderer>().sharedMaterial;
         float before = background.GetTextureOffset("_MainTex").x;
         Game.Do("wait 1");
-        Assert.Equal(Mathf.Repeat(before + 0.1f, 1), background.GetTextureOffset("_MainTex").x, 2);
+        Assert.Equal(0.1f, Mathf.Repeat(background.GetTextureOffset("_MainTex").x - before, 1), 2);
         Game.Do("wait 10");
         Assert.InRange(background.GetTextureOffset("_MainTex").x, 0f, 0.999f);
         Game.Do("click Flash.StartChange");
