@@ -145,8 +145,7 @@ namespace UnityEngine
             if (value == activeSelf) return;
             bool was = activeInHierarchy;
             activeSelf = value;
-            if (!was && activeInHierarchy) Host.Activate(this);
-            if (was && !activeInHierarchy) Host.Deactivate(this);
+            Host.Settle(this, was);
         }
 
         public T GetComponent<T>() { return (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed); }
@@ -260,8 +259,7 @@ namespace UnityEngine
             Vector3 world = position;
             parent = p;
             position = world;
-            if (!was && gameObject.activeInHierarchy) Host.Activate(gameObject);
-            if (was && !gameObject.activeInHierarchy) Host.Deactivate(gameObject);
+            Host.Settle(gameObject, was);
         }
 
         public Transform FindChild(string childName) { return children.FirstOrDefault(c => c.name == childName); }
