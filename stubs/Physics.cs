@@ -138,11 +138,11 @@ namespace UnityEngine
         }
 
         /// <summary>Moves along one axis; a dynamic body is pushed back to the face of each solid box
-        /// it entered and loses that part of its velocity.</summary>
+        /// it entered and loses that part of its velocity; a body that does not move on the axis stays.</summary>
         static void Move(Rigidbody2D body, Vector3 step, bool horizontal, List<Collider2D> all, List<Collider2D> walls)
         {
             body.transform.position += step;
-            if (body.isKinematic) return;
+            if (body.isKinematic || (horizontal ? step.x : step.y) == 0) return;
             foreach (Collider2D mover in all.Where(c => !c.isTrigger && c.attachedBody == body))
                 foreach (Collider2D wall in walls)
                 {
@@ -152,13 +152,13 @@ namespace UnityEngine
                     if (dx <= Skin || dy <= Skin) continue;
                     if (horizontal)
                     {
-                        bool right = step.x > 0 || (step.x == 0 && a.center.x < b.center.x);
+                        bool right = step.x > 0;
                         body.transform.position += new Vector3(right ? b.min.x - a.max.x : b.max.x - a.min.x, 0);
                         body.velocity.x = 0;
                     }
                     else
                     {
-                        bool up = step.y > 0 || (step.y == 0 && a.center.y < b.center.y);
+                        bool up = step.y > 0;
                         body.transform.position += new Vector3(0, up ? b.min.y - a.max.y : b.max.y - a.min.y);
                         body.velocity.y = 0;
                     }

@@ -174,10 +174,12 @@ public class ItemTests
         Game.Do("wait 1.8");
         Assert.False(pool.listObjPools[0].activeSelf);
         Assert.False(marker.activeSelf);
-        Assert.Contains(Object.FindObjectsOfType(typeof(zombieMove)), z => ((zombieMove)z).transform.parent == null);
-        Game.Do("wait 0.2");
+        Transform landed = Object.FindObjectsOfType(typeof(zombieMove)).Cast<zombieMove>().Single(z => z.transform.parent == null).transform;
+        Game.Do("wait 1");
+        Assert.Equal(marker.transform.position.x, landed.position.x, 1);
+        Assert.Equal(-3f, landed.position.y, 1);
         Assert.True(pool.listObjPools[0].activeSelf);
-        Game.Do("wait 5");
+        Game.Do("wait 4.2");
         GameObject[] birds = pool.listObjPools.Where(o => o.GetComponent<Bird>() != null).ToArray();
         Assert.All(birds, b => Assert.True(b.activeSelf));
         Game.NoErrors();
