@@ -12,7 +12,8 @@ public class GameManager : MonoBehaviour
 	public int life = 3;
 	public int distanceAchived;
 	public int killNumber;
-	public int coinAchived;
+	// The saved balance, which the shops and the exchange also change.
+	public int coinAchived { get { return PlayerPrefs.GetInt ("coinAchived"); } set { PlayerPrefs.SetInt ("coinAchived", value); } }
 	public int equipGun;
 	public bool check;
 	public bool isBossDie;
@@ -33,7 +34,6 @@ public class GameManager : MonoBehaviour
 
 	void Start ()
 	{
-		coinAchived = PlayerPrefs.GetInt ("coinAchived");
 		equipGun = PlayerPrefs.GetInt ("GunIndex");
 		_UIManager.SetConAchived (coinAchived);
 		startX = obj.transform.position.x;
