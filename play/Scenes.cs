@@ -191,8 +191,10 @@ public static class Scenes
 		Make ("DieEffect", 0, 3).AddComponent<DieEffect> ();
 		Make ("Hint", 0, 2).AddComponent<ActiveGameObject> ();
 
-		// The ground ends at x 300; a block hangs over it at x 150, a wall to a jumping runner.
+		// The ground breaks off between x 300 and 303, where the runner falls out of view, and goes on
+		// to x 603; a block hangs over it at x 150, a wall to a jumping runner.
 		Make ("Ground", 140, -8.5f, layer: "Ground").AddComponent<BoxCollider2D> ().size = new Vector2 (320, 10);
+		Make ("Ground", 453, -8.5f, layer: "Ground").AddComponent<BoxCollider2D> ().size = new Vector2 (300, 10);
 		Make ("Wall", 150, -1, layer: "Ground").AddComponent<BoxCollider2D> ();
 
 		GameObject loading = Label ("Loadingscreen", "Loading...", null, false).gameObject;

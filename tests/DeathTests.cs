@@ -110,10 +110,12 @@ public class DeathTests
     [Fact]
     public void PlayContinuesTheRunWithALife()
     {
-        Game.Begin("GamePlay", ("GunIndex", 7));
-        Game.Do("wait 1");
-        Game.Do("click PlayerDie.DieNm");
-        Game.Do("wait 1.6");
+        Game.Begin("GamePlay", ("GunIndex", 7), ("coinAchived", 200));
+        Game.Do("wait 44");
+        Assert.Equal((0, 0f), (Manager.life, Time.timeScale));
+        Game.Do("show ShopCanvas");
+        Game.Do("click ShopManager.Heart 9");
+        Game.Do("click ShopManager.Buy");
         Game.Do("click ShopManager.Play");
         Assert.True(Player.activeSelf && Player.GetComponent<Rigidbody2D>().simulated && Player.GetComponent<Animator>().enabled);
         Assert.True(Camera.main.GetComponent<CameraFollow>().enabled);
@@ -126,7 +128,8 @@ public class DeathTests
         float x = Player.transform.position.x;
         Game.Do("wait 1");
         Assert.InRange(Player.transform.position.x - x, 6.5f, 7.5f);
-        Assert.Empty(Object.FindObjectsOfType(typeof(playerDead)));
+        Assert.Equal(-3f, Player.transform.position.y, 1);
+        Assert.Equal(Player.transform.position.x + 3.6f, Camera.main.transform.position.x, 1);
         Game.NoErrors();
     }
 
