@@ -32,5 +32,16 @@ static class Game
         Camera.main.transform.position = new Vector3(x + 3.6f, 0, -10);
     }
 
+    /// <summary>Brings out a coin block and moves it so its shown coin touches the runner.</summary>
+    public static GameObject TouchCoin()
+    {
+        GameObject block = ItemGenerate.item.GenCoin();
+        Host.Frame();
+        GameObject coin = System.Array.Find(block.GetComponent<CoinType>().coin, c => c.activeSelf);
+        block.transform.position = Find("Player").transform.position - coin.transform.localPosition + new Vector3(0.3f, 0);
+        Host.Frame();
+        return coin;
+    }
+
     public static void NoErrors() { Assert.Empty(Host.errors); }
 }

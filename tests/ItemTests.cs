@@ -146,11 +146,7 @@ public class ItemTests
     {
         Game.Begin("GamePlay", ("coinAchived", 4));
         Game.Do("wait 0.1");
-        GameObject block = Items.GenCoin();
-        Host.Frame();
-        GameObject coin = block.GetComponent<CoinType>().coin.First(c => c.activeSelf);
-        block.transform.position = Game.Find("Player").transform.position - coin.transform.localPosition + new Vector3(0.3f, 0);
-        Host.Frame();
+        GameObject coin = Game.TouchCoin();
         Assert.Equal(5, PlayerPrefs.GetInt("coinAchived"));
         Assert.Equal("5", Game.Find("Coin").GetComponent<Text>().text);
         coin.GetComponent<Coin>().CoiLoss();

@@ -97,11 +97,7 @@ public class ShopTests
         Open("GamePlay", ("coinAchived", 1000));
         Game.Do("click ShopManager.M16A1 1");
         Game.Do("click ShopManager.Buy");
-        GameObject block = ItemGenerate.item.GenCoin();
-        Host.Frame();
-        GameObject coin = block.GetComponent<CoinType>().coin.First(c => c.activeSelf);
-        block.transform.position = Game.Find("Player").transform.position - coin.transform.localPosition;
-        Host.Frame();
+        Game.TouchCoin();
         Assert.Equal((901, "901"), (PlayerPrefs.GetInt("coinAchived"), Text("Coin")));
     }
 
