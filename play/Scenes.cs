@@ -270,7 +270,7 @@ public static class Scenes
 		Rigidbody2D body = Body (player, false, 0, 5.5f);
 		PlayerMover mover = Box<PlayerMover> (player, false);
 		mover.col = player.GetComponent<BoxCollider2D> ();
-		mover.animator = player.AddComponent<Animator> ();
+		player.AddComponent<Animator> ();
 		SpriteRenderer look = player.AddComponent<SpriteRenderer> ();
 		mover.playerSpeed = 7;
 		mover.playerJumpForce = 20;

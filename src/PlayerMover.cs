@@ -55,8 +55,9 @@ public class PlayerMover : MonoBehaviour
 
     private void OnEnable()
     {
-        // Re-enables the animator each time the player is reactivated after a death.
-        animator.enabled = true;
+        // Re-enables the animator each time the player is reactivated after a death; the first
+        // OnEnable comes before Start sets the animator field, so the component is looked up here.
+        GetComponent<Animator>().enabled = true;
     }
 
     // Update is called once per frame
