@@ -105,7 +105,7 @@ public class PlayerDie : MonoBehaviour
         else if (PlayerPrefs.GetInt("GunIndex") == 6)
         {
             ObjectPoolingTest.instance.index = 1;
-            FireFly.fireFlyIndex = 2;
+            FireFly.fireFlyIndex = 3;
         }
         else if (PlayerPrefs.GetInt("GunIndex") == 7)
         {
@@ -192,7 +192,7 @@ public class PlayerDie : MonoBehaviour
         else if (PlayerPrefs.GetInt("GunIndex") == 6)
         {
             ObjectPoolingTest.instance.index = 1;
-            FireFly.fireFlyIndex = 2;
+            FireFly.fireFlyIndex = 3;
         }
         else if (PlayerPrefs.GetInt("GunIndex") == 7)
         {

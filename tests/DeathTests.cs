@@ -86,13 +86,17 @@ public class DeathTests
     {
         Game.Begin("GamePlay");
         Game.Do("wait 0.5");
-        var expected = new[] { (0, 0), (1, 0), (1, 1), (1, 2), (0, 1), (2, 1), (1, 2), (2, 0), (0, 2) };
+        var expected = new[] { (0, 0), (1, 0), (1, 1), (1, 2), (0, 1), (2, 1), (1, 3), (2, 0), (0, 2) };
         for (int gun = 0; gun < 9; gun++)
         {
             Manager.equipGun = gun;
-            PlayerDie.die.DieNm();
-            int pool = ObjectPoolingTest.instance.index;
-            Assert.Equal(expected[gun], (pool, pool == 0 ? fireShowEff.currentIndex : pool == 1 ? FireFly.fireFlyIndex : FireBound.fireBoundIndex));
+            foreach (System.Action die in new System.Action[] { PlayerDie.die.DieNm, PlayerDie.die.OutScreenDie })
+            {
+                ObjectPoolingTest.instance.index = -1;
+                die();
+                int pool = ObjectPoolingTest.instance.index;
+                Assert.Equal(expected[gun], (pool, pool == 0 ? fireShowEff.currentIndex : pool == 1 ? FireFly.fireFlyIndex : FireBound.fireBoundIndex));
+            }
         }
     }
 
