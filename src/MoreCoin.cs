@@ -68,8 +68,11 @@ public class MoreCoin : MonoBehaviour {
 		} else 
 		{
 			// If kills are short, nothing is spent and the pop-up shows the held and needed
-			// counts.
+			// counts in place of an earlier exchange's added row.
 			popUp.SetActive (true);
+			current.SetActive (true);
+			need.SetActive (true);
+			added.SetActive (false);
 			PopUp.thisPopUp.curretnHave.text = PlayerPrefs.GetInt ("totalKill").ToString ();
 			PopUp.thisPopUp.need.text = exchangeValue[0].text;
 			PopUp.thisPopUp.anim.Play ("PopUp");
@@ -96,6 +99,9 @@ public class MoreCoin : MonoBehaviour {
 		} else 
 		{
 			popUp.SetActive (true);
+			current.SetActive (true);
+			need.SetActive (true);
+			added.SetActive (false);
 			PopUp.thisPopUp.curretnHave.text = PlayerPrefs.GetInt ("totalKill").ToString ();
 			PopUp.thisPopUp.need.text = exchangeValue[1].text;
 			PopUp.thisPopUp.anim.Play ("PopUp");
@@ -122,6 +128,9 @@ public class MoreCoin : MonoBehaviour {
 		} else 
 		{
 			popUp.SetActive (true);
+			current.SetActive (true);
+			need.SetActive (true);
+			added.SetActive (false);
 			PopUp.thisPopUp.curretnHave.text = PlayerPrefs.GetInt ("totalKill").ToString ();
 			PopUp.thisPopUp.need.text = exchangeValue[2].text;
 			PopUp.thisPopUp.anim.Play ("PopUp");
