@@ -106,6 +106,8 @@ public class ShopManager : MonoBehaviour {
 				highlight[0].gameObject.SetActive(true);
 				highlight[i].gameObject.SetActive(false);
 			}
+			currentPrice = 0;
+			currentIndex = gunIndex[0];
 			buy.interactable = false;
 			buy.image.sprite = buySpr[0];
 			equip.interactable = true;

@@ -67,6 +67,11 @@ public class ShopTests
         Game.Do("click ShopManager.Equip");
         Assert.Equal(4, PlayerPrefs.GetInt("GunIndex"));
         Assert.Equal(4, GameManager._GameManager.equipGun);
+        Game.Do("click ShopManager.Back");
+        Game.Do("show ShopCanvas");
+        Game.Do("click ShopManager.Equip");
+        Assert.True(Shop.highlight[0].gameObject.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("GunIndex"));
     }
 
     [Fact]
@@ -145,11 +150,15 @@ public class ShopTests
     [Fact]
     public void TooFewKillsShowWhatIsHeldAndNeeded()
     {
-        Game.Begin("NewGame", ("totalKill", 50), ("coinAchived", 10));
+        Game.Begin("NewGame", ("totalKill", 150), ("coinAchived", 10));
         Game.Do("click ShopManager.MoreCoin");
+        Game.Do("click MoreCoin.Buy1");
+        Game.Do("click PopUp.FreeGoldBtn");
         Game.Do("click MoreCoin.Buy3");
         Assert.Equal(("50", "500"), (Text("Current"), Text("Need")));
-        Assert.Equal((50, 10), (PlayerPrefs.GetInt("totalKill"), PlayerPrefs.GetInt("coinAchived")));
+        Assert.True(Game.Find("Current").activeSelf && Game.Find("Need").activeSelf);
+        Assert.False(Game.Find("Added").activeSelf);
+        Assert.Equal((50, 60), (PlayerPrefs.GetInt("totalKill"), PlayerPrefs.GetInt("coinAchived")));
     }
 
     [Fact]
