@@ -90,7 +90,7 @@ public class DeathTests
         for (int gun = 0; gun < 9; gun++)
         {
             Manager.equipGun = gun;
-            foreach (System.Action die in new System.Action[] { PlayerDie.die.DieNm, PlayerDie.die.OutScreenDie })
+            foreach (Action die in new Action[] { PlayerDie.die.DieNm, PlayerDie.die.OutScreenDie })
             {
                 ObjectPoolingTest.instance.index = -1;
                 die();
