@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J12 and J13: dying off screen or by DieNm, the corpse, the ad, and continuing.</summary>
+/// <summary>Dying off screen or by DieNm, the corpse, the ad, and continuing.</summary>
 public class DeathTests
 {
     static GameManager Manager { get { return GameManager._GameManager; } }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J7, J8 and J9: items from the pools, coins, enemies.</summary>
+/// <summary>Items from the pools, coins, enemies.</summary>
 public class ItemTests
 {
     static ItemGenerate Items { get { return ItemGenerate.item; } }

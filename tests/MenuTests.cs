@@ -2,7 +2,7 @@ using Facebook.Unity;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J16, J17 and J18: Facebook, sound and the keepers, scenery.</summary>
+/// <summary>Facebook, sound and the keepers, scenery.</summary>
 public class MenuTests
 {
     static bool Shown(string name) { return Game.Find(name).activeSelf; }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J5 and J6: the run, the jump, the camera, distance and best score.</summary>
+/// <summary>The run, the jump, the camera, distance and best score.</summary>
 public class RunTests
 {
     static GameObject Player { get { return Game.Find("Player"); } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1 to J4: the start, the loading flag, menu to game and back.</summary>
+/// <summary>The start, the loading flag, menu to game and back.</summary>
 public class SceneTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J14 and J15: the shop in the menu and in the game, and kills for coins.</summary>
+/// <summary>The shop in the menu and in the game, and kills for coins.</summary>
 public class ShopTests
 {
     static ShopManager Shop { get { return ShopManager.shop; } }

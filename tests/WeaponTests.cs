@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J10 and J11: crates, the bullet pool, ms07a, spikes and the Restore bar.</summary>
+/// <summary>Crates, the bullet pool, ms07a, spikes and the Restore bar.</summary>
 public class WeaponTests
 {
     static GameManager Manager { get { return GameManager._GameManager; } }
