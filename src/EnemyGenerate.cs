@@ -29,34 +29,34 @@ public class EnemyGenerate : MonoBehaviour {
 		_timer = 0;
 		checkDam = false;
 		genzb = this;
-		obj1 = (GameObject)Instantiate(bossCharacte,transform.position,transform.rotation);
+		obj1 = Instantiate(bossCharacte,transform.position,transform.rotation);
 		// Parented to the camera so the boss moves with the view.
 		obj1.transform.SetParent(Camera.main.gameObject.transform);
 		obj1.SetActive(false);
 		obj1.transform.position = new Vector3 (0,0,0);
 		for (int i = 0; i < size; i++) {
-			obj = (GameObject)Instantiate (enemy [0], new Vector3 (0, 0, 0), Quaternion.identity);
+			obj = Instantiate (enemy [0], new Vector3 (0, 0, 0), Quaternion.identity);
 			obj.SetActive (false);
 			listObjPools.Add (obj);
 			obj.transform.SetParent (this.transform);
 			obj.transform.localPosition = new Vector3 (0, 0, 0);
 		}
 		for (int i = 0; i < 2; i++) {
-			obj = (GameObject)Instantiate (enemy [1], new Vector3 (0, 0, 0), Quaternion.identity);
+			obj = Instantiate (enemy [1], new Vector3 (0, 0, 0), Quaternion.identity);
 			obj.SetActive (false);
 			listObjPools.Add (obj);
 			obj.transform.SetParent (this.transform);
 			obj.transform.localPosition = new Vector3 (0, 0, 0);
 		}
 		for (int i = 0; i < 1; i++) {
-			obj = (GameObject)Instantiate(enemy[2],new Vector3(0,0,0),Quaternion.identity);
+			obj = Instantiate(enemy[2],new Vector3(0,0,0),Quaternion.identity);
 			obj.SetActive (false);
 			listObjPools.Add(obj);
 			obj.transform.SetParent(this.transform);
 			obj.transform.localPosition = new Vector3 (0,0,0);
 		}
 
-		obj2 = (GameObject)Instantiate(getGenPos,transform.position,transform.rotation);
+		obj2 = Instantiate(getGenPos,transform.position,transform.rotation);
 		obj2.SetActive (false);
 		obj2.transform.SetParent (this.transform);
 
@@ -67,7 +67,7 @@ public class EnemyGenerate : MonoBehaviour {
 		// enemy[3] is pooled here before Bird4Boss first runs at 2 seconds.
 		if (PlayerPrefs.GetInt ("ModeSelected") == 1) {
 			for (int i = 0; i < 1; i++) {
-				obj = (GameObject)Instantiate(enemy[3],new Vector3(0,0,0),Quaternion.identity);
+				obj = Instantiate(enemy[3],new Vector3(0,0,0),Quaternion.identity);
 				obj.SetActive (false);
 				listObjPools.Add(obj);
 				obj.transform.SetParent(this.transform);

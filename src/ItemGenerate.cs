@@ -31,14 +31,14 @@ public class ItemGenerate : MonoBehaviour
         
         // Lookups match by component rather than by list position, so the build order only matters
         // for how many of each type exist.
-        obj = Instantiate(Item[0], Vector3.zero, Quaternion.identity) as GameObject;
+        obj = Instantiate(Item[0], Vector3.zero, Quaternion.identity);
         obj.SetActive(false);
         listObjPools.Add(obj);
         obj.transform.SetParent(transform);
         obj.transform.localPosition = Vector3.zero;
         for (int i = 0; i < size+5; i++)
         {
-            obj = Instantiate(Item[1], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[1], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -46,7 +46,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < 10; i++)
         {
-            obj = Instantiate(Item[2], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[2], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -54,7 +54,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < 1; i++)
         {
-            obj = Instantiate(Item[3], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[3], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -62,7 +62,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < 1; i++)
         {
-            obj = Instantiate(Item[4], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[4], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -70,7 +70,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < 10; i++)
         {
-            obj = Instantiate(Item[5], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[5], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -78,7 +78,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < 1; i++)
         {
-            obj = Instantiate(Item[6], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[6], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -86,7 +86,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < 1; i++)
         {
-            obj = Instantiate(Item[7], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[7], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -94,7 +94,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < size+5; i++)
         {
-            obj = Instantiate(Item[8], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[8], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -102,7 +102,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < 1; i++)
         {
-            obj = Instantiate(Item[9], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[9], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -110,7 +110,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < size + 5; i++) 
         {
-            obj = Instantiate(Item[10], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[10], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);
@@ -118,7 +118,7 @@ public class ItemGenerate : MonoBehaviour
         }
         for (int i = 0; i < 1; i++)
         {
-            obj = Instantiate(Item[11], Vector3.zero, Quaternion.identity) as GameObject;
+            obj = Instantiate(Item[11], Vector3.zero, Quaternion.identity);
             obj.SetActive(false);
             listObjPools.Add(obj);
             obj.transform.SetParent(transform);

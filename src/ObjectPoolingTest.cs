@@ -30,7 +30,7 @@ public class ObjectPoolingTest : MonoBehaviour
         // Grows the pool by one bullet. The new bullet is returned inactive, and the caller must
         // activate it.
         size++;
-        GameObject newObj = Instantiate(bullet[index1], Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject newObj = Instantiate(bullet[index1], Vector3.zero, Quaternion.identity);
         listObjPools.Add(newObj);
         newObj.SetActive(false);
         newObj.transform.position = posSpawn;
