@@ -33,27 +33,27 @@ public class EnemyGenerate : MonoBehaviour {
 		// Parented to the camera so the boss moves with the view.
 		obj1.transform.SetParent(Camera.main.gameObject.transform);
 		obj1.SetActive(false);
-		obj1.transform.position = new Vector3 (0,0,0);
+		obj1.transform.position = Vector3.zero;
 		for (int i = 0; i < size; i++) {
-			obj = Instantiate (enemy [0], new Vector3 (0, 0, 0), Quaternion.identity);
+			obj = Instantiate (enemy [0], Vector3.zero, Quaternion.identity);
 			obj.SetActive (false);
 			listObjPools.Add (obj);
 			obj.transform.SetParent (this.transform);
-			obj.transform.localPosition = new Vector3 (0, 0, 0);
+			obj.transform.localPosition = Vector3.zero;
 		}
 		for (int i = 0; i < 2; i++) {
-			obj = Instantiate (enemy [1], new Vector3 (0, 0, 0), Quaternion.identity);
+			obj = Instantiate (enemy [1], Vector3.zero, Quaternion.identity);
 			obj.SetActive (false);
 			listObjPools.Add (obj);
 			obj.transform.SetParent (this.transform);
-			obj.transform.localPosition = new Vector3 (0, 0, 0);
+			obj.transform.localPosition = Vector3.zero;
 		}
 		for (int i = 0; i < 1; i++) {
-			obj = Instantiate(enemy[2],new Vector3(0,0,0),Quaternion.identity);
+			obj = Instantiate(enemy[2],Vector3.zero,Quaternion.identity);
 			obj.SetActive (false);
 			listObjPools.Add(obj);
 			obj.transform.SetParent(this.transform);
-			obj.transform.localPosition = new Vector3 (0,0,0);
+			obj.transform.localPosition = Vector3.zero;
 		}
 
 		obj2 = Instantiate(getGenPos,transform.position,transform.rotation);
@@ -67,11 +67,11 @@ public class EnemyGenerate : MonoBehaviour {
 		// enemy[3] is pooled here before Bird4Boss first runs at 2 seconds.
 		if (PlayerPrefs.GetInt ("ModeSelected") == 1) {
 			for (int i = 0; i < 1; i++) {
-				obj = Instantiate(enemy[3],new Vector3(0,0,0),Quaternion.identity);
+				obj = Instantiate(enemy[3],Vector3.zero,Quaternion.identity);
 				obj.SetActive (false);
 				listObjPools.Add(obj);
 				obj.transform.SetParent(this.transform);
-				obj.transform.localPosition = new Vector3 (0,0,0);
+				obj.transform.localPosition = Vector3.zero;
 			}
 			GenBoss ();
 			InvokeRepeating ("Bird4Boss", 2f, 3f);
