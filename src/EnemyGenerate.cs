@@ -15,10 +15,10 @@ public class EnemyGenerate : MonoBehaviour {
 	int numOfEiA;
 	int numOfEoG;
 	GameObject obj;
-	GameObject obj1;
+	GameObject boss;
 	bool check2GenOnAir;
 	public GameObject getGenPos;
-	private GameObject obj2;
+	private GameObject groundMarker;
 	/// <summary>
 	/// Static, so Start resets it when the scene loads again.
 	/// </summary>
@@ -29,11 +29,11 @@ public class EnemyGenerate : MonoBehaviour {
 		_timer = 0;
 		checkDam = false;
 		genzb = this;
-		obj1 = Instantiate(bossCharacte,transform.position,transform.rotation);
+		boss = Instantiate(bossCharacte,transform.position,transform.rotation);
 		// Parented to the camera so the boss moves with the view.
-		obj1.transform.SetParent(Camera.main.gameObject.transform);
-		obj1.SetActive(false);
-		obj1.transform.position = Vector3.zero;
+		boss.transform.SetParent(Camera.main.gameObject.transform);
+		boss.SetActive(false);
+		boss.transform.position = Vector3.zero;
 		for (int i = 0; i < size; i++) {
 			obj = Instantiate (enemy [0], Vector3.zero, Quaternion.identity);
 			obj.SetActive (false);
@@ -56,9 +56,9 @@ public class EnemyGenerate : MonoBehaviour {
 			obj.transform.localPosition = Vector3.zero;
 		}
 
-		obj2 = Instantiate(getGenPos,transform.position,transform.rotation);
-		obj2.SetActive (false);
-		obj2.transform.SetParent (this.transform);
+		groundMarker = Instantiate(getGenPos,transform.position,transform.rotation);
+		groundMarker.SetActive (false);
+		groundMarker.transform.SetParent (this.transform);
 
 		//gen up enemy
 		StartCoroutine (GenEnemy ());
@@ -110,9 +110,9 @@ public class EnemyGenerate : MonoBehaviour {
 
 	void GenOnGround()
 	{
-		obj2.SetActive (true);
+		groundMarker.SetActive (true);
 		// Screen x at 9/10 of the width, e.g. 972 of 1080 pixels, at the top screen edge.
-		obj2.transform.position = new Vector3 (Camera.main.ScreenToWorldPoint (new Vector2 (Screen.width*9/10,0)).x, Camera.main.ScreenToWorldPoint (new Vector2 (0, Screen.height)).y, 0);
+		groundMarker.transform.position = new Vector3 (Camera.main.ScreenToWorldPoint (new Vector2 (Screen.width*9/10,0)).x, Camera.main.ScreenToWorldPoint (new Vector2 (0, Screen.height)).y, 0);
 	}
 
 	IEnumerator TimeBetweenEnemy1()
@@ -136,11 +136,11 @@ public class EnemyGenerate : MonoBehaviour {
 	//ban bird
 	void GenBird()
 	{
-		foreach (GameObject obj2 in listObjPools) {
+		foreach (GameObject bird in listObjPools) {
 			// Every idle Bird in the pool launches at once, each with its own sound.
-			if (!obj2.activeInHierarchy && obj2.GetComponent<Bird>() != null ) {
-				obj2.SetActive (true);
-				obj2.transform.position = new Vector3 (Camera.main.ScreenToWorldPoint (new Vector2 (Screen.width, 0)).x, Camera.main.ScreenToWorldPoint (new Vector2 (0, Screen.height / 2)).y);
+			if (!bird.activeInHierarchy && bird.GetComponent<Bird>() != null ) {
+				bird.SetActive (true);
+				bird.transform.position = new Vector3 (Camera.main.ScreenToWorldPoint (new Vector2 (Screen.width, 0)).x, Camera.main.ScreenToWorldPoint (new Vector2 (0, Screen.height / 2)).y);
 				AudioEff.audioEff.audioEffSource.PlayOneShot (AudioEff.audioEff.exploresion [1]);
 			}
 		}
@@ -149,20 +149,20 @@ public class EnemyGenerate : MonoBehaviour {
 	// gen boss
 	void GenBoss()
 	{
-		obj1.SetActive (true);
-		obj1.transform.position = new Vector2(Camera.main.ScreenToWorldPoint (new Vector2 (Screen.width, 0)).x, Camera.main.ScreenToWorldPoint (new Vector2 (0, Screen.height / 2)).y);
+		boss.SetActive (true);
+		boss.transform.position = new Vector2(Camera.main.ScreenToWorldPoint (new Vector2 (Screen.width, 0)).x, Camera.main.ScreenToWorldPoint (new Vector2 (0, Screen.height / 2)).y);
 	}
 
 	// bird tao ra tu boss
 	public void Bird4Boss()
 	{
-		foreach (GameObject obj2 in listObjPools)
+		foreach (GameObject bird in listObjPools)
 		{
-			if (!obj2.activeInHierarchy && obj2.GetComponent<BossBird>() != null)
+			if (!bird.activeInHierarchy && bird.GetComponent<BossBird>() != null)
 			{
-				obj2.SetActive (true);
+				bird.SetActive (true);
 				// Birds appear at the boss's child named "birdPos".
-				obj2.transform.position = genzb.obj1.transform.FindChild("birdPos").transform.position;
+				bird.transform.position = genzb.boss.transform.FindChild("birdPos").transform.position;
 			}
 		}
 	}
