@@ -17,8 +17,6 @@ public class questionBlock : MonoBehaviour
 	{
 		if (Physics2D.OverlapCircle(transform.position, 3f, LayerMask.GetMask("Mep")))
 		{
-			int type = Random.Range(0, 2);
-
 			gameObject.SetActive(false);
 
 
