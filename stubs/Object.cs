@@ -99,7 +99,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return (T)(Object)FindObjectsOfType(typeof(T)).FirstOrDefault();
+            return (T)FindObjectsOfType(typeof(T)).FirstOrDefault();
         }
 
         /// <summary>The active objects of that type, as an array of that element type.</summary>
