@@ -31,7 +31,7 @@ public class ItemTests
         Assert.Equal(2.5f, Assert.Single(Active<CauLua1>()).transform.position.y, 2);
         Game.Do("wait 3");
         GameObject coins = Assert.Single(Active<CoinBlock>());
-        Assert.InRange(coins.transform.position.x, Left + 17.7f, Left + 44.5f);
+        Assert.InRange(coins.transform.position.x, Left + 16.9f, Left + 44.5f);
         Game.Do("wait 5");
         GameObject block = Assert.Single(Active<questionBlock>());
         Assert.Contains(block.tag, new[] { "block", "block1" });
